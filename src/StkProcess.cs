@@ -26,6 +26,7 @@ namespace ServerApplication
             sem = new SemaphoreSlim(0);
             sem.Release(); // relese a lock
             stkProcessControl = new Thread(CheckAccessTimeToWriteDb);  // new a thread to check the file
+            stkProcessControl.IsBackground = true; // ends with the process when Enter stops Main
             stkProcessControl.Start(); //activated
             Console.WriteLine("\r\n StkProcess Is Activated"); // init print
         }
@@ -54,12 +55,12 @@ namespace ServerApplication
                         passTimeInfo.GSId = 1; // from data list
                         passTimeInfo.StatusId = 1; // from data list
 
-                        // If the text equals the last content read, the method returns and the
-                        // watcher thread ends for good.
-                        if (backUpAccessData == (str = sr.ReadToEnd())) // stop if data isnt changed
+                        // If the text equals the last content read, it is skipped and the
+                        // watcher goes on to its next wait.
+                        if (backUpAccessData == (str = sr.ReadToEnd())) // skip if data isnt changed
                         {
                             sr.Close();
-                            return;
+                            continue;
                         }
                         else
                         {
