@@ -2,10 +2,10 @@ using System;
 
 namespace Model
 {
-    public class PassTimesInfo
+    public class PassTimesInfo // one row of PassTimes
     {
-        public int GSId { get; set; }          // gate of the pass
-        public int StatusId { get; set; }      // status of the pass
+        public int GSId { get; set; }
+        public int StatusId { get; set; }
         public DateTime StartTime { get; set; } // when the pass starts
         public DateTime EndTime { get; set; }   // when the pass ends
     }
