@@ -62,9 +62,10 @@ namespace ServerApplication.Tests
             return ((LoginBLL)Activator.GetObject(typeof(LoginBLL), "tcp://localhost:8085/LoginBLL")).Login("test-user", password);
         }
 
+        const string where = " FROM PassTimes WHERE StartTime < '2002-01-01'"; // the test's own rows, of 2001
+
         static string PassTimes(int count, int seconds) // the rows of 2001, once there are count or the time is up
         {
-            const string where = " FROM PassTimes WHERE StartTime < '2002-01-01'";
             for (int i = 0; i < seconds * 5 && (long)Sql("SELECT COUNT(*)" + where) < count; i++)
             {
                 Thread.Sleep(200);
@@ -91,7 +92,7 @@ namespace ServerApplication.Tests
         [Fact]
         public void ImportsPairsAfterLoginAndAgainWhenTheTextChanges()
         {
-            Sql("DELETE FROM PassTimes WHERE StartTime < '2002-01-01'");
+            Sql("DELETE" + where);
             Directory.CreateDirectory("d:/temp-3");
             string file = "d:/temp-3/access.txt", text = "2001-01-01 08:00\n2001-01-01 09:00\n2001-01-01 10:00\n2001-01-01 11:00\n2001-01-01 12:00\n";
             File.WriteAllText(file, text);
