@@ -51,6 +51,7 @@ namespace ServerApplication
                         StreamReader sr = new StreamReader(fs);
 
                         String str;
+                        DateTime time; // the date on the current line
                         int counter = 0;
                         passTimeInfo.GSId = 1; // from data list
                         passTimeInfo.StatusId = 1; // from data list
@@ -68,20 +69,25 @@ namespace ServerApplication
                         }
 
                         fs.Position = 0; // set stream position to 0
+                        sr = new StreamReader(fs); // a new reader skips a byte order mark again, as the first did
 
-                        // Lines are read in pairs: an even-numbered line is a start time and the
-                        // next line is its end time. A trailing unpaired start line is never
-                        // inserted.
+                        // Lines that are no date, such as empty ones, are skipped; the others are
+                        // read in pairs: the first is a start time and the next its end time. A
+                        // trailing unpaired start line is never inserted.
                         while ((str = sr.ReadLine()) != null) //until null
                         {
+                            if (!DateTime.TryParse(str, out time)) // skip a line that is no date
+                            {
+                                continue;
+                            }
                             if (counter == 0) // first time get start time
                             {
-                                passTimeInfo.StartTime = Convert.ToDateTime(str); // convert to readble date and time
+                                passTimeInfo.StartTime = time; // the readble date and time
                                 counter = 1;
                             }
                             else // second time get end time
                             {
-                                passTimeInfo.EndTime = Convert.ToDateTime(str); // convert to readble date and time
+                                passTimeInfo.EndTime = time; // the readble date and time
                                 counter = 0;
 
                                 // The same passTimeInfo instance is reused for every pair, so only

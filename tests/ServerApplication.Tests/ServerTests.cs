@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text;
 using System.Threading;
 using BLL;
 using Npgsql;
@@ -94,8 +95,8 @@ namespace ServerApplication.Tests
         {
             Sql("DELETE" + where);
             Directory.CreateDirectory("d:/temp-3");
-            string file = "d:/temp-3/access.txt", text = "2001-01-01 08:00\n2001-01-01 09:00\n2001-01-01 10:00\n2001-01-01 11:00\n2001-01-01 12:00\n";
-            File.WriteAllText(file, text);
+            string file = "d:/temp-3/access.txt", text = "2001-01-01 08:00\n2001-01-01 09:00\n\n2001-01-01 10:00\n2001-01-01 11:00\n2001-01-01 12:00\n";
+            File.WriteAllText(file, text, Encoding.UTF8); // with a byte order mark, and an empty line that is skipped
             WithServer(() =>
             {
                 Assert.False(Login("wrong"));
