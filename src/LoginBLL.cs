@@ -7,7 +7,7 @@ namespace BLL
     // Served over Remoting at tcp://HOST:8085/LoginBLL, see ServerApplication.exe.config.
     public class LoginBLL : MarshalByRefObject
     {
-        public static bool des; // set by the first good login; StkProcess reads nothing before it
+        public static bool loggedIn; // set by the first good login; StkProcess reads nothing before it
 
         public bool Login(string userName, string password) // true when Users holds that user with that password
         {
@@ -22,7 +22,7 @@ namespace BLL
                     return false;
                 }
             }
-            des = true;
+            loggedIn = true;
             return true;
         }
     }

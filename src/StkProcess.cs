@@ -33,9 +33,9 @@ namespace ServerApplication
 
         public void CheckAccessTimeToWriteDb() // methods to read the file and write to sql
         {
-            // Nothing is read from the file until a login has set LoginBLL.des; this is checked
+            // Nothing is read from the file until a login has set LoginBLL.loggedIn; this is checked
             // every 200 ms.
-            while (!LoginBLL.des) // wait until the loginBll sets the special value
+            while (!LoginBLL.loggedIn) // wait until the loginBll sets the special value
             {
                 Thread.Sleep(200);
             }
